@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace Mystique.Infrastructure.ErrorNotifications
+{
+    /// <summary>
+    /// The payload is the kind of error being announced.
+    /// </summary>
+    public class ErrorNotficationEvent : PubSubEvent<ErrorNotificationType>
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceProcess;
+
+namespace Mystique.Update.Service;
+
+internal class Program
+{
+	private const string SingleKeyPrefix = "-";
+
+	private static void Main(string[] args)
+	{
+		List<string> list = (from x in args.Where((string x) => x.StartsWith("-", StringComparison.OrdinalIgnoreCase))
+			where !string.IsNullOrEmpty(x.Replace("-", string.Empty))
+			select x).ToList();
+		if (list.Contains("-install"))
+		{
+			ServiceInstaller.InstallService<ServiceEntity>(StartParameters.ServiceName, grantPermissions: false);
+		}
+		else if (list.Contains("-uninstall"))
+		{
+			ServiceInstaller.UninstallService<ServiceEntity>(StartParameters.ServiceName);
+		}
+		else
+		{
+			ServiceBase.Run(new ServiceBase[1]
+			{
+				new ServiceEntity()
+			});
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+
+namespace Mystique.Update.Service;
+
+internal static class StartParameters
+{
+	private const string ArgumentKeyPrefix = "-";
+
+	public static string PipeServerName => PipeServerNameInternal;
+
+	public static string ApplicationPipeServerName => ApplicationPipeServerNameInternal;
+
+	public static string ServiceName => ServiceNameInternal;
+
+	private static string PipeServerNameInternal { get; }
+
+	private static string ApplicationPipeServerNameInternal { get; }
+
+	private static string ServiceNameInternal { get; }
+
+	static StartParameters()
+	{
+		PipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile((string x) => !x.Equals("-pipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
+			.FirstOrDefault();
+		ApplicationPipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile((string x) => !x.Equals("-applicationPipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
+			.FirstOrDefault();
+		ServiceNameInternal = GetServiceName();
+	}
+
+	private static string GetServiceName()
+	{
+		string[] commandLineArgs = Environment.GetCommandLineArgs();
+		string text = commandLineArgs.SkipWhile((string x) => !x.Equals("-install", StringComparison.OrdinalIgnoreCase)).Skip(1)
+			.FirstOrDefault();
+		if (string.IsNullOrEmpty(text))
+		{
+			text = commandLineArgs.SkipWhile((string x) => !x.Equals("-uninstall", StringComparison.OrdinalIgnoreCase)).Skip(1).FirstOrDefault();
+		}
+		return text;
+	}
+}
