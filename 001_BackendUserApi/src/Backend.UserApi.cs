@@ -15,7 +15,6 @@ using System.Runtime.Serialization.Json;
 using System.Runtime.Serialization;
 
 using Backend.UserApi.Responses;
-using Backend.UserApi.Exceptions;
 using Backend.UserApi.Proxies;
 using Backend.UserApi.Model;
 using Backend.UserApi.Model.Enums;

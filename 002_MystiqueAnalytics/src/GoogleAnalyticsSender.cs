@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-using Mystique.Extensions;
+using Backend.UserApi.Extensions;
 
 namespace Mystique.Analytics
 {

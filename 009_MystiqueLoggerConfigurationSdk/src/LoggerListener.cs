@@ -1,4 +1,4 @@
-using Hydra.Sdk.Windows.Logger;
+using Backend.UserApi;
 using NLog;
 using System;
 using System.Globalization;
@@ -23,12 +23,12 @@ namespace Mystique.LoggerConfiguration.Sdk
             Logger.Trace(CultureInfo.InvariantCulture, message, args);
         }
 
-        public override void Error(string message, params object[] args)
+        public override void Fault(string message, params object[] args)
         {
             Logger.Error(CultureInfo.InvariantCulture, message, args);
         }
 
-        public override void Error(string message, Exception exception)
+        public override void Fault(string message, Exception exception)
         {
             // The exception goes through its ToString text, so its type and stack trace follow the
             // message.

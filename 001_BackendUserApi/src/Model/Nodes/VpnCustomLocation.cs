@@ -6,7 +6,13 @@ namespace Backend.UserApi.Model.Nodes
     public class VpnCustomLocation : VpnNode
     {
         [DataMember(Name = "location")]
-        public string Location { get; internal set; }
+        public string Location { get; protected internal set; }
+
+        [DataMember(Name = "proxy_location")]
+        public string ProxyLocation { get; protected internal set; }
+
+        [DataMember(Name = "proxy_optimal")]
+        public bool ProxyOptimal { get; protected internal set; }
 
         /// <summary>
         /// Null until "location" is deserialized.

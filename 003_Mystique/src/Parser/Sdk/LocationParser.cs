@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using UnifiedSDK.Core.Model;
+using Backend.UserApi.Model.Nodes;
 
 namespace Mystique.Parser.Sdk
 {

@@ -89,9 +89,10 @@ namespace Mystique.Parser.Sdk
         {
             // Multiplication binds tighter than ^, so only the carrier-id hash is scaled by 911
             // before the server-representation hash is mixed in. DisplayName is left out of the
-            // hash.
+            // hash. The server representation hashes with the case-insensitive comparer that
+            // Equals uses, so "de" and "DE" hash alike.
             return this.ServerModel.Carrier.Id.GetHashCode() * 911 ^
-                this.ServerModel.ServerRepresentation.GetHashCode();
+                StringComparer.OrdinalIgnoreCase.GetHashCode(this.ServerModel.ServerRepresentation);
         }
     }
 }

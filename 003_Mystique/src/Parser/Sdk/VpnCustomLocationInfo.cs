@@ -1,5 +1,6 @@
 using Mystique.Shared;
-using UnifiedSDK.Core.Model;
+using Backend.UserApi.Model.Locations;
+using Backend.UserApi.Model.Nodes;
 
 namespace Mystique.Parser.Sdk
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using UnifiedSDK.Core.Model;
+using Backend.UserApi.Model.Locations;
+using Backend.UserApi.Model.Nodes;
 
 namespace Mystique.Storage.Sdk
 {

@@ -4,7 +4,8 @@ using Mystique.Storage.Sdk.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnifiedSDK.Core.Model;
+using Backend.UserApi.Model.Locations;
+using Backend.UserApi.Model.Nodes;
 
 namespace Mystique.Storage.Sdk
 {

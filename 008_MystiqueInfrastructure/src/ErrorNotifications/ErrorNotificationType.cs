@@ -1,0 +1,12 @@
+namespace Mystique.Infrastructure.ErrorNotifications
+{
+    /// <summary>
+    /// The kind of error that an ErrorNotficationEvent announces.
+    /// </summary>
+    public enum ErrorNotificationType
+    {
+        Unknown,
+        NoInternetConnection,
+        ConnectionFailed
+    }
+}
