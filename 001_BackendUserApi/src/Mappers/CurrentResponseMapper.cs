@@ -24,9 +24,8 @@ namespace Backend.UserApi.Mappers
             response.UserId = response.Subscriber?.Id ?? -1;
 
 
-            // Subscriber may be null, but Social is dereferenced without a null check. A missing
-            // Social throws here.
-            if (string.IsNullOrEmpty(response.Subscriber?.Social.FirebaseString)) return response;
+            // Subscriber and Social may both be missing; either one leaves Firebase unset.
+            if (string.IsNullOrEmpty(response.Subscriber?.Social?.FirebaseString)) return response;
 
             // The nested Firebase JSON arrives as a string. It is deserialized in a second pass,
             // with its bytes encoded as UTF-16, which the serializer detects.
