@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using System.Web;
 using Mystique.Auth;
 using Mystique.Auth.Credential;
 using Mystique.Auth.Exception;
@@ -102,7 +101,10 @@ namespace Mystique.Tests
             var parameters = new AppleAccessTokenParams(new Uri("https://app.test/callback"), "services.id", pem, "TEAM1", "KEY1", "code-1");
 
             var message = new AppleAccessToken().GenerateRequestMessage(parameters);
-            var form = HttpUtility.ParseQueryString(await message.Content.ReadAsStringAsync());
+            // Parsed by hand: System.Web's HttpUtility would take over Mono's configuration system.
+            var form = (await message.Content.ReadAsStringAsync()).Split('&')
+                .Select(x => x.Split('='))
+                .ToDictionary(x => x[0], x => Uri.UnescapeDataString(x[1].Replace('+', ' ')));
 
             Assert.Equal("https://appleid.apple.com/auth/token", message.RequestUri.ToString());
             Assert.Equal("services.id", form["client_id"]);
