@@ -16,9 +16,11 @@ namespace Mystique.Auth.Request
             this.credential = credential;
         }
 
-        protected override void PrepareClient(HttpClient httpClient)
+        protected override HttpRequestMessage CreateRequestMessage(string requestData)
         {
-            httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + credential);
+            var message = base.CreateRequestMessage(requestData);
+            message.Headers.Add("Authorization", "Bearer " + credential);
+            return message;
         }
     }
 

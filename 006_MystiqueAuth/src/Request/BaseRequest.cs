@@ -1,5 +1,6 @@
 using Mystique.Auth.Exception;
 using Newtonsoft.Json;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -26,11 +27,10 @@ namespace Mystique.Auth.Request
             try
             {
                 using (var httpClient = new HttpClient())
-                using (var content = new StringContent(requestData ?? string.Empty, Encoding.UTF8, "application/json"))
+                using (var message = CreateRequestMessage(requestData))
                 {
-                    PrepareClient(httpClient);
                     var httpResponse = await httpClient
-                        .PostAsync(RequestAddress, content)
+                        .SendAsync(message)
                         .ConfigureAwait(false);
 
                     responseData = await httpResponse
@@ -40,7 +40,7 @@ namespace Mystique.Auth.Request
 
                     httpResponse.EnsureSuccessStatusCode();
 
-                    return JsonConvert.DeserializeObject<TResponse>(responseData, JsonSerializerSettings);
+                    return ParseResponse(responseData);
                 }
             }
             catch (System.Exception ex)
@@ -50,11 +50,34 @@ namespace Mystique.Auth.Request
             }
         }
 
-        /// <summary>
-        /// Adds what a request needs on its client before the post, such as authorization.
-        /// </summary>
-        protected virtual void PrepareClient(HttpClient httpClient)
+        protected virtual HttpRequestMessage CreateRequestMessage(string requestData)
         {
+            return new HttpRequestMessage(HttpMethod.Post, RequestAddress)
+            {
+                Content = new StringContent(requestData ?? string.Empty, Encoding.UTF8, "application/json")
+            };
         }
+
+        protected virtual TResponse ParseResponse(string responseData)
+        {
+            return JsonConvert.DeserializeObject<TResponse>(responseData, JsonSerializerSettings);
+        }
+    }
+
+    /// <summary>
+    /// A request to the identity service, whose address takes the app key as {0}.
+    /// </summary>
+    internal abstract class AppKeyRequest<TParams, TResponse> : BaseRequest<TParams, TResponse>
+    {
+        private readonly string appKey;
+        private readonly string addressFormat;
+
+        protected AppKeyRequest(string appKey, string addressFormat)
+        {
+            this.appKey = appKey;
+            this.addressFormat = addressFormat;
+        }
+
+        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, addressFormat, appKey);
     }
 }

@@ -1,69 +1,40 @@
 using Mystique.Auth.Parameter;
 using Mystique.Auth.Response;
-using System.Globalization;
 
 namespace Mystique.Auth.Request
 {
-    /// <summary>
-    /// The identity service's calls; each address takes the app key as {0}.
-    /// </summary>
-    internal class VerifyPassword : BaseRequest<VerifyPasswordParams, VerifyPasswordResponse>
+    internal class VerifyPassword : AppKeyRequest<VerifyPasswordParams, VerifyPasswordResponse>
     {
-        private readonly string appKey;
-
-        internal VerifyPassword(string appKey)
+        internal VerifyPassword(string appKey) : base(appKey, Endpoints.GooglePasswordUrl)
         {
-            this.appKey = appKey;
         }
-
-        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, Endpoints.GooglePasswordUrl, appKey);
     }
 
-    internal class SignupNewUser : BaseRequest<SignupNewUserParams, SignupNewUserResponse>
+    internal class SignupNewUser : AppKeyRequest<SignupNewUserParams, SignupNewUserResponse>
     {
-        private readonly string appKey;
-
-        internal SignupNewUser(string appKey)
+        internal SignupNewUser(string appKey) : base(appKey, Endpoints.GoogleSignUpUri)
         {
-            this.appKey = appKey;
         }
-
-        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, Endpoints.GoogleSignUpUri, appKey);
     }
 
-    internal class PasswordReset : BaseRequest<PasswordResetParams, PasswordResetResponse>
+    internal class PasswordReset : AppKeyRequest<PasswordResetParams, PasswordResetResponse>
     {
-        private readonly string appKey;
-
-        internal PasswordReset(string appKey)
+        internal PasswordReset(string appKey) : base(appKey, Endpoints.GoogleSendPasswordResetEmail)
         {
-            this.appKey = appKey;
         }
-
-        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, Endpoints.GoogleSendPasswordResetEmail, appKey);
     }
 
-    internal class FetchProviders : BaseRequest<FetchProvidersParams, FetchProvidersResponse>
+    internal class FetchProviders : AppKeyRequest<FetchProvidersParams, FetchProvidersResponse>
     {
-        private readonly string appKey;
-
-        internal FetchProviders(string appKey)
+        internal FetchProviders(string appKey) : base(appKey, Endpoints.GoogleFetchProviders)
         {
-            this.appKey = appKey;
         }
-
-        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, Endpoints.GoogleFetchProviders, appKey);
     }
 
-    internal class VerifyAssertion : BaseRequest<VerifyAssertionParams, VerifyAssertionResponse>
+    internal class VerifyAssertion : AppKeyRequest<VerifyAssertionParams, VerifyAssertionResponse>
     {
-        private readonly string appKey;
-
-        internal VerifyAssertion(string appKey)
+        internal VerifyAssertion(string appKey) : base(appKey, Endpoints.GoogleIdentityUri)
         {
-            this.appKey = appKey;
         }
-
-        internal override string RequestAddress => string.Format(CultureInfo.InvariantCulture, Endpoints.GoogleIdentityUri, appKey);
     }
 }

@@ -1,4 +1,3 @@
-using Mystique.Auth.Exception;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,7 +6,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace Mystique.Auth.Request
 {
@@ -33,36 +31,17 @@ namespace Mystique.Auth.Request
         /// </summary>
         protected abstract IDictionary<string, string> StepParameters { get; }
 
-        internal override async Task<string> ExecutePostAsync(object parameters)
+        protected override HttpRequestMessage CreateRequestMessage(string requestData)
         {
-            var responseData = string.Empty;
-            try
-            {
-                using (var httpClient = new HttpClient())
-                using (var message = new HttpRequestMessage(HttpMethod.Post, RequestAddress))
-                {
-                    var timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(CultureInfo.InvariantCulture);
-                    message.Headers.Authorization = new AuthenticationHeaderValue("OAuth", CreateAuthorizationParameter(timestamp));
+            var timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(CultureInfo.InvariantCulture);
+            var message = new HttpRequestMessage(HttpMethod.Post, RequestAddress);
+            message.Headers.Authorization = new AuthenticationHeaderValue("OAuth", CreateAuthorizationParameter(timestamp));
+            return message;
+        }
 
-                    var httpResponse = await httpClient
-                        .SendAsync(message)
-                        .ConfigureAwait(false);
-
-                    responseData = await httpResponse
-                        .Content
-                        .ReadAsStringAsync()
-                        .ConfigureAwait(false);
-
-                    httpResponse.EnsureSuccessStatusCode();
-
-                    return responseData;
-                }
-            }
-            catch (System.Exception ex)
-            {
-                var reason = FirebaseFailureParser.GetFailureReason(responseData);
-                throw new AuthHttpException(ex, RequestAddress, null, responseData, reason);
-            }
+        protected override string ParseResponse(string responseData)
+        {
+            return responseData;
         }
 
         /// <summary>
