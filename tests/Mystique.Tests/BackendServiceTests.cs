@@ -361,6 +361,7 @@ namespace Mystique.Tests
             }
 
             var lines = File.ReadAllLines(logPath);
+            Directory.Delete(Path.GetDirectoryName(logPath), true);
             Assert.Equal(2, lines.Length);
             Assert.Contains("[Trace] Sending request: " + standIn.Server.BaseAddress + "user/verify", lines[0]);
             Assert.DoesNotContain("secret-password", lines[0]);
