@@ -3,7 +3,9 @@
 // server on 127.0.0.1 that keeps its own sessions, issued tokens, handed-out credentials and a
 // small catalogue, and computes each reply from the request and that state. It provisions no
 // VPN: the servers it hands out are names only. Purchases are billing: it answers unpaid unless
-// the caller's own code registered the purchase token with RegisterPurchase.
+// the caller's own code registered the purchase token with RegisterPurchase. Traffic is counted
+// by the VPN servers, which are not here: counters and remainingTraffic report the traffic that
+// the caller's own code recorded for a session with RecordTraffic.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -60,7 +62,6 @@ namespace BackendStandIn
         private readonly ConcurrentDictionary<string, string> signInTokens = new ConcurrentDictionary<string, string>();
         private readonly ConcurrentDictionary<string, string> credentials = new ConcurrentDictionary<string, string>();
         private readonly ConcurrentDictionary<string, bool> purchases = new ConcurrentDictionary<string, bool>();
-        private readonly ConcurrentBag<string> handedOutAddresses = new ConcurrentBag<string>();
         private long lastSubscriberId;
 
         public StandInServer(int port, StandInSettings settings)
@@ -89,6 +90,20 @@ namespace BackendStandIn
         public void RegisterPurchase(string purchaseToken)
         {
             purchases[purchaseToken] = true;
+        }
+
+        /// <summary>
+        /// Adds received and sent bytes to the session of an access token; only the caller's own
+        /// code does this, in place of the VPN servers.
+        /// </summary>
+        public void RecordTraffic(string accessToken, long rx, long tx)
+        {
+            var session = sessions[accessToken];
+            lock (session)
+            {
+                session.Rx += rx;
+                session.Tx += tx;
+            }
         }
 
         public void Dispose()
@@ -194,7 +209,7 @@ namespace BackendStandIn
                 case "login":
                     return Login(request, query);
                 case "isVpn":
-                    return new JObject { ["result"] = "OK", ["is_vpn"] = handedOutAddresses.Contains(request.RemoteEndPoint.Address.ToString()) };
+                    return Result("OK");
                 case "config":
                     return new JObject { ["carrier_id"] = settings.CarrierId, ["carrier_name"] = settings.CarrierName, ["default_protocol"] = "hydra" };
                 case "verify":
@@ -367,7 +382,6 @@ namespace BackendStandIn
             credentials[userName] = password;
             var serverName = node + "-1";
             var address = serverName + ".stand-in.test";
-            handedOutAddresses.Add(address);
 
             var reply = new JObject { ["result"] = "OK", ["username"] = userName, ["password"] = password, ["protocol"] = protocol };
             if (string.Equals(query["cert"], bool.TrueString, StringComparison.OrdinalIgnoreCase))

@@ -175,10 +175,13 @@ namespace Mystique.Tests
         [Fact]
         public async Task CountersAnswerForSession()
         {
-            var counters = await service.CountersAsync(new CountersParams(await LoginAnonymousAsync(), "anyone"));
+            var token = await LoginAnonymousAsync();
+            standIn.Server.RecordTraffic(token, 1500, 700);
+            var counters = await service.CountersAsync(new CountersParams(token, "anyone"));
 
             Assert.True(counters.IsSuccess);
-            Assert.Equal(ResponseResult.Ok, counters.Result);
+            Assert.Equal(1500, counters.Rx);
+            Assert.Equal(700, counters.Tx);
         }
 
         [Fact]
@@ -202,14 +205,17 @@ namespace Mystique.Tests
         [Fact]
         public async Task RemainingTrafficIsLimitedForAnonymousAndUnlimitedForSignedIn()
         {
-            var anonymous = await service.RemainingTrafficAsync(new RemainingTrafficParams(await LoginAnonymousAsync()));
+            var token = await LoginAnonymousAsync();
+            standIn.Server.RecordTraffic(token, 3000, 1000);
+            var anonymous = await service.RemainingTrafficAsync(new RemainingTrafficParams(token));
             var signInToken = await SignInProvider().SignIn(StandInFixture.Email, StandInFixture.Password);
             var login = await service.LoginAsync(new LoginParams(standIn.Settings.CarrierId, Device, AuthenticationMethod.Firebase, signInToken));
             var signedIn = await service.RemainingTrafficAsync(new RemainingTrafficParams(login.AccessToken));
 
             Assert.False(anonymous.IsUnlimited);
             Assert.Equal(standIn.Settings.FreeTrafficLimit, anonymous.TrafficLimit);
-            Assert.Equal(anonymous.TrafficLimit - anonymous.TrafficUsed, anonymous.TrafficRemaining);
+            Assert.Equal(4000, anonymous.TrafficUsed);
+            Assert.Equal(standIn.Settings.FreeTrafficLimit - 4000, anonymous.TrafficRemaining);
             Assert.True(signedIn.IsUnlimited);
             Assert.True(signedIn.IsSuccess);
         }
