@@ -257,13 +257,14 @@ namespace BackendStandIn
                         return Result("UNLIMITED");
                     }
 
+                    var used = session.Rx + session.Tx;
                     return new JObject
                     {
                         ["result"] = "OK",
                         ["traffic_start"] = session.Start,
                         ["traffic_limit"] = settings.FreeTrafficLimit,
-                        ["traffic_used"] = session.Rx + session.Tx,
-                        ["traffic_remaining"] = settings.FreeTrafficLimit - session.Rx - session.Tx
+                        ["traffic_used"] = used,
+                        ["traffic_remaining"] = settings.FreeTrafficLimit - used
                     };
                 case "remoteConfig":
                     return RemoteConfig(request);
