@@ -26,6 +26,8 @@ internal class PipeServer : IDisposable
 
 	private readonly CancellationToken cancellationToken = new CancellationToken(canceled: false);
 
+	private readonly SemaphoreSlim sendLock = new SemaphoreSlim(1, 1);
+
 	internal static PipeServer Instance => pipeServer ?? (pipeServer = new PipeServer());
 
 	internal string ServiceName { get; set; }
@@ -86,6 +88,7 @@ internal class PipeServer : IDisposable
 
 	private async Task SendMessage(RemoteEvent remoteEvent)
 	{
+		await sendLock.WaitAsync().ConfigureAwait(continueOnCapturedContext: false);
 		try
 		{
 			EnsureConnectToApplication();
@@ -94,6 +97,10 @@ internal class PipeServer : IDisposable
 		}
 		catch
 		{
+		}
+		finally
+		{
+			sendLock.Release();
 		}
 	}
 
@@ -104,12 +111,15 @@ internal class PipeServer : IDisposable
 			namedPipeServerStream.EndWaitForConnection(iar);
 			using (StreamReader streamReader = new StreamReader(namedPipeServerStream))
 			{
-				char[] array = new char[1000];
-				int count = streamReader.Read(array, 0, 1000);
-				Array.Resize(ref array, count);
-				string data = new string(array);
+				string data = streamReader.ReadToEnd();
 				this.DataReceived?.Invoke(this, new DataReceivedEventArgs(data));
 			}
+		}
+		catch
+		{
+		}
+		try
+		{
 			namedPipeServerStream.Close();
 			namedPipeServerStream = null;
 			namedPipeServerStream = new NamedPipeServerStream(StartParameters.PipeServerName, PipeDirection.In, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous, 0, 0, pipeSecurity);
@@ -150,8 +160,9 @@ internal class PipeServer : IDisposable
 			return;
 		}
 		pipeSecurity = new PipeSecurity();
-		PipeAccessRule rule = new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null).Translate(typeof(NTAccount)), PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes | PipeAccessRights.WriteExtendedAttributes | PipeAccessRights.CreateNewInstance | PipeAccessRights.ReadPermissions, AccessControlType.Allow);
+		PipeAccessRule rule = new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null).Translate(typeof(NTAccount)), PipeAccessRights.ReadData | PipeAccessRights.WriteData | PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | PipeAccessRights.ReadExtendedAttributes | PipeAccessRights.WriteExtendedAttributes | PipeAccessRights.ReadPermissions, AccessControlType.Allow);
 		pipeSecurity.AddAccessRule(rule);
+		pipeSecurity.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.LocalSystemSid, null), PipeAccessRights.FullControl, AccessControlType.Allow));
 	}
 
 	private void EnsureConnectToApplication()

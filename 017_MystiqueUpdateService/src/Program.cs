@@ -14,11 +14,11 @@ internal class Program
 		List<string> list = (from x in args.Where((string x) => x.StartsWith("-", StringComparison.OrdinalIgnoreCase))
 			where !string.IsNullOrEmpty(x.Replace("-", string.Empty))
 			select x).ToList();
-		if (list.Contains("-install"))
+		if (list.Contains("-install", StringComparer.OrdinalIgnoreCase))
 		{
 			ServiceInstaller.InstallService<ServiceEntity>(StartParameters.ServiceName, grantPermissions: false);
 		}
-		else if (list.Contains("-uninstall"))
+		else if (list.Contains("-uninstall", StringComparer.OrdinalIgnoreCase))
 		{
 			ServiceInstaller.UninstallService<ServiceEntity>(StartParameters.ServiceName);
 		}

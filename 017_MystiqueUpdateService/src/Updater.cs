@@ -72,7 +72,7 @@ internal class Updater
 
 	private void WebClientOnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 	{
-		if (e.Error != null || e.Cancelled)
+		if (e.Error != null || e.Cancelled || !InstallerSignature.IsFromServicePublisher(fileName))
 		{
 			this.DownloadFailed?.Invoke(this, System.EventArgs.Empty);
 			return;
@@ -83,6 +83,10 @@ internal class Updater
 
 	private void WebClientOnDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
 	{
+		if (e.TotalBytesToReceive <= 0)
+		{
+			return;
+		}
 		int num = Convert.ToInt32((double)e.BytesReceived / (double)e.TotalBytesToReceive * 100.0);
 		if (oldPercentage != num)
 		{
