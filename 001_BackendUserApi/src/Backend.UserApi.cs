@@ -493,24 +493,30 @@ namespace Backend.UserApi
 			string encrypt = Encrypt(input, secureLevel);
 			// The first masking of a given input is the one remembered. A later call with a
 			// different SecureLevel returns the new mask but leaves the stored one unchanged. The
-			// dictionary is static and has no lock, so concurrent calls can corrupt it.
-			if (!SecuredStrings.ContainsKey(input))
+			// dictionary is static and shared by every request, so it is used under its lock.
+			lock (SecuredStrings)
 			{
-				SecuredStrings.Add(input, encrypt);
+				if (!SecuredStrings.ContainsKey(input))
+				{
+					SecuredStrings.Add(input, encrypt);
+				}
 			}
 			return encrypt;
 		}
 
 		internal static string PreventSensitivity(this string input)
 		{
-			foreach (KeyValuePair<string, string> securedString in SecuredStrings)
+			lock (SecuredStrings)
 			{
-				// Entries whose mask equals the input, such as SecureLevel.None, are skipped.
-				// Replacements apply in dictionary order, so a key that contains another key may
-				// be masked only in part.
-				if (input.Contains(securedString.Key) && !securedString.Key.Equals(securedString.Value, StringComparison.Ordinal))
+				foreach (KeyValuePair<string, string> securedString in SecuredStrings)
 				{
-					input = input.Replace(securedString.Key, securedString.Value);
+					// Entries whose mask equals the input, such as SecureLevel.None, are skipped.
+					// Replacements apply in dictionary order, so a key that contains another key may
+					// be masked only in part.
+					if (input.Contains(securedString.Key) && !securedString.Key.Equals(securedString.Value, StringComparison.Ordinal))
+					{
+						input = input.Replace(securedString.Key, securedString.Value);
+					}
 				}
 			}
 

@@ -7,6 +7,7 @@ using ProtocolType = Backend.UserApi.Misc.ProtocolType;
 using System.Text;
 using System.Threading.Tasks;
 using Backend.UserApi;
+using Backend.UserApi.Mappers;
 using Backend.UserApi.Misc;
 using Backend.UserApi.Model;
 using Backend.UserApi.Model.Enums;
@@ -200,6 +201,16 @@ namespace Mystique.Tests
 
             Assert.True(config.IsSuccess);
             Assert.Equal("\"" + standIn.Settings.CarrierId + "\"", config.Config["\"carrier_id\""]);
+        }
+
+        [Fact]
+        public void ConfigPairsOnlyKeysWithStringValues()
+        {
+            var config = new ConfigResponseMapper().FromResponse("{\"result\":\"OK\",\"port\":443,\"carrier_id\":\"a\",\"carrier_id\":\"b\",\"tags\":[\"x\"]}");
+
+            Assert.True(config.IsSuccess);
+            Assert.Equal("\"b\"", config.Config["\"carrier_id\""]);
+            Assert.False(config.Config.ContainsKey("\"port\""));
         }
 
         [Fact]

@@ -77,6 +77,7 @@ namespace Mystique.Tests
 
             Assert.Equal(2, updates);
             Assert.IsType<OptimalLocationNode>(storage.Nodes[0]);
+            Assert.True(storage.Nodes[0].IsAutomatic);
             Assert.Same(Carrier, storage.Nodes[0].Carrier);
             Assert.Equal("fr", storage.Nodes[1].ServerRepresentation);
             Assert.Same(storage.Nodes[0], storage.SelectedNode);

@@ -25,11 +25,14 @@ namespace Backend.UserApi.Mappers
             var quotedWordlRegex = new Regex("([\"'])(?:(?=(\\\\?))\\2.)*?\\1");
             MatchCollection matches = quotedWordlRegex.Matches(data);
 
-            // Matches are taken in key, value pairs. An odd match count makes the final matches[i
-            // + 1] out of range, and a repeated key makes Add throw.
-            for (int i = 0; i < matches.Count; i += 2)
+            // A match followed only by a colon and the next match is a key with a string value;
+            // keys with other values are skipped, and a repeated key keeps its last value.
+            for (int i = 0; i + 1 < matches.Count; i++)
             {
-                response.Config.Add(matches[i].Value, matches[i + 1].Value);
+                int keyEnd = matches[i].Index + matches[i].Length;
+                if (data.Substring(keyEnd, matches[i + 1].Index - keyEnd).Trim() != ":") continue;
+                response.Config[matches[i].Value] = matches[i + 1].Value;
+                i++;
             }
         }
     }

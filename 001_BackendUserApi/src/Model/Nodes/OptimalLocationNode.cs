@@ -11,9 +11,9 @@ namespace Backend.UserApi.Model.Nodes
         }
 
         /// <summary>
-        /// This matches the base default and is stated explicitly.
+        /// The server behind this node is chosen automatically, unlike the base default.
         /// </summary>
-        public override bool IsAutomatic => false;
+        public override bool IsAutomatic => true;
 
         /// <summary>
         /// This has an empty representation, unlike the other nodes, so there is no specific
