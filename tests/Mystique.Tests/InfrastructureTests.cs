@@ -58,7 +58,7 @@ namespace Mystique.Tests
         }
 
         [Fact]
-        public void StartupEntryIsAddedReadAndRemoved()
+        public async Task StartupEntryIsAddedReadAndRemoved()
         {
             // Windows always has the Run key; Mono's registry gets it here.
             Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run")?.Dispose();
@@ -66,9 +66,11 @@ namespace Mystique.Tests
 
             provider.AddToStartup();
             var added = provider.ReadStartupSetting();
+            var addedAsync = await provider.ReadStartupSettingAsync();
             provider.RemoveFromStartup();
 
             Assert.True(added);
+            Assert.True(addedAsync);
             Assert.False(provider.ReadStartupSetting());
         }
 

@@ -165,7 +165,8 @@ namespace Mystique.Infrastructure.DeepLink
                     logger.Info($"[{nameof(DeepLinkListener)}] Deep link Uri received: {message}");
                     DeepLinkArrived?.Invoke(this, new DeepLinkEventArgs(message!));
                     CloseServer();
-                    CreateServer();
+                    if (listenerRunning)
+                        CreateServer();
                 }
             }
             catch (ObjectDisposedException)
@@ -175,6 +176,8 @@ namespace Mystique.Infrastructure.DeepLink
             catch (Exception e)
             {
                 logger.Error(e, $"[{nameof(DeepLinkListener)}] Error occured while listening.");
+                listenerRunning = false;
+                CloseServer();
             }
         }
 

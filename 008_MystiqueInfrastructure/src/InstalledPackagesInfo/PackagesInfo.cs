@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security;
+using System.Text;
 using System.Threading.Tasks;
 using Mystique.Extensions;
 using Mystique.Shared;
@@ -270,7 +271,7 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
         /// </summary>
         private static IEnumerable<T> SafeEnumerate<T>(this IEnumerable<T> source)
         {
-            var enumerator = source.GetEnumerator();
+            using var enumerator = source.GetEnumerator();
             bool? hasCurrent;
 
             do
@@ -314,6 +315,10 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
                         // info structure.
                         fileStream.Seek(idListSize, SeekOrigin.Current);
                     }
+
+                    // Bit 1 means a link info structure follows; without it there is no local path.
+                    if ((flags & 2) == 0)
+                        return string.Empty;
                     var start = fileStream.Position;
 
                     uint totalStructSize = fileReader.ReadUInt32();
@@ -323,14 +328,13 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
 
                     uint localPathOffset = fileReader.ReadUInt32();
                     fileStream.Seek(start + localPathOffset, SeekOrigin.Begin);
-                    // Reads from the local base path to the end of the structure. ReadChars
-                    // decodes with the reader's default UTF-8, so one char per byte is assumed
-                    // only for ASCII paths.
+                    // Reads from the local base path to the end of the structure. The path is
+                    // stored in the system's ANSI code page, one or more bytes per char.
                     var pathLength = (totalStructSize + start) - fileStream.Position;
 
                     if (pathLength > 0)
                     {
-                        string targetPath = new string(fileReader.ReadChars((int)pathLength)).Trim('\0');
+                        string targetPath = Encoding.Default.GetString(fileReader.ReadBytes((int)pathLength)).Trim('\0');
                         // A double NUL marks the end of the local base path when a suffix follows.
                         // The suffix is found after the next "\\" and the following NUL, and then
                         // appended.

@@ -168,10 +168,8 @@ namespace Mystique.Infrastructure.MystiqueSettings
             return string.IsNullOrEmpty(GetAccessToken(TokenType.Anonymous));
         }
 
-        public Task IsFirstLaunchAsync()
+        public Task<bool> IsFirstLaunchAsync()
         {
-            // The bool result is wrapped in a non-generic Task, so callers of this method cannot
-            // read it.
             return Task.Run(IsFirstLaunch);
         }
 

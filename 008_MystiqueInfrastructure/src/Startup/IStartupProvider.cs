@@ -14,6 +14,6 @@ namespace Mystique.Infrastructure.Startup
 
         bool ReadStartupSetting();
 
-        Task ReadStartupSettingAsync();
+        Task<bool> ReadStartupSettingAsync();
     }
 }

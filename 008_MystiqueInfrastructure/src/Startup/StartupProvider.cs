@@ -40,7 +40,8 @@ namespace Mystique.Infrastructure.Startup
         public void AddToStartup()
         {
             // quotes within the start-up key to insure that it will work under Microsoft 64-bit and x86 versions
-            GetWindowsRunKey().SetValue(this.applicationName, @"""" + this.assembly.Location + @"""");
+            using var windowsRunKey = GetWindowsRunKey();
+            windowsRunKey.SetValue(this.applicationName, @"""" + this.assembly.Location + @"""");
         }
 
         public Task AddToStartupAsync()
@@ -52,7 +53,8 @@ namespace Mystique.Infrastructure.Startup
         {
             // false stops an exception when the value is missing, so removing it twice does
             // nothing.
-            GetWindowsRunKey().DeleteValue(this.applicationName, false);
+            using var windowsRunKey = GetWindowsRunKey();
+            windowsRunKey.DeleteValue(this.applicationName, false);
         }
 
         public Task RemoveFromStartupAsync()
@@ -62,7 +64,8 @@ namespace Mystique.Infrastructure.Startup
 
         public bool ReadStartupSetting()
         {
-            var registryValue = GetWindowsRunKey().GetValue(this.applicationName);
+            using var windowsRunKey = GetWindowsRunKey();
+            var registryValue = windowsRunKey.GetValue(this.applicationName);
 
             if (registryValue == null)
             {
@@ -77,14 +80,14 @@ namespace Mystique.Infrastructure.Startup
             return !string.IsNullOrEmpty(registryValueStr) && registryValueStr.StartsWith(@"""" + this.assembly.Location + @"""", StringComparison.OrdinalIgnoreCase);
         }
 
-        public Task ReadStartupSettingAsync()
+        public Task<bool> ReadStartupSettingAsync()
         {
             return Task.Run(this.ReadStartupSetting);
         }
 
         private static Microsoft.Win32.RegistryKey GetWindowsRunKey()
         {
-            // Opens the key for writing; if it is missing, Check.NotNull throws.
+            // Opens the key for writing; if it is missing, Check.NotNull throws. Callers dispose it.
             var windowsRunKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RunRegistryPath, true);
             Check.NotNull(windowsRunKey, nameof(windowsRunKey));
             return windowsRunKey;

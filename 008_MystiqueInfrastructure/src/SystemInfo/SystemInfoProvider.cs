@@ -53,10 +53,12 @@ namespace Mystique.Infrastructure.SystemInfo
             {
                 try
                 {
-                    // The first instance's value is used; a missing value gives "Unknown".
+                    // The first instance's value is used; a missing value gives "Unknown". The
+                    // collection and the instance read are disposed once the value is taken.
+                    using var instances = managementClass.GetInstances();
                     return
-                        managementClass.GetInstances().Cast<ManagementObject>()
-                            .Select(x => x.GetPropertyValue(propertyName)).FirstOrDefault()
+                        instances.Cast<ManagementObject>()
+                            .Select(x => { using (x) { return x.GetPropertyValue(propertyName); } }).FirstOrDefault()
                             ?.ToString() ?? "Unknown";
                 }
                 catch (ManagementException)
