@@ -137,6 +137,8 @@ namespace Mystique.Update.Client
 			}
 			catch (Exception)
 			{
+				// The command never reached the updater, so no event would follow.
+				this.DownloadFailed?.Invoke(this, System.EventArgs.Empty);
 			}
 		}
 
@@ -204,7 +206,7 @@ namespace Mystique.Update.Client
 
 						// One instance, inbound only; the listener serves a single connection and
 						// ends when it closes.
-						var pipeServer = new NamedPipeServerStream(
+						using var pipeServer = new NamedPipeServerStream(
 							this.updateServiceListenerName,
 							PipeDirection.In,
 							1,
@@ -214,7 +216,7 @@ namespace Mystique.Update.Client
 						// Blocks the long-running task, not the caller, until the updater service
 						// connects.
 						pipeServer.WaitForConnection();
-						var reader = new StreamReader(pipeServer);
+						using var reader = new StreamReader(pipeServer);
 
 						while (true)
 						{

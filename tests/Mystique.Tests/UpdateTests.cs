@@ -65,6 +65,21 @@ namespace Mystique.Tests
             }
         }
 
+        [Fact]
+        public async Task InstallUpdateWithoutServiceRaisesDownloadFailed()
+        {
+            using (var service = new UpdateService())
+            {
+                var failed = false;
+                service.DownloadFailed += (s, e) => failed = true;
+                service.InitUpdateServiceProperties("Mystique", "mystique-tests-" + Guid.NewGuid().ToString("N"), "unused-listener");
+
+                await service.InstallUpdate("2.1.0", new Uri("http://127.0.0.1/mystique.msi"));
+
+                Assert.True(failed);
+            }
+        }
+
         [Theory]
         [InlineData("1.9", "1.10", true)]
         [InlineData("2.0.1", "2.0.1", false)]
