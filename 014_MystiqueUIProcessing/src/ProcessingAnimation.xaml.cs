@@ -113,6 +113,7 @@ namespace Mystique.UI.Processing
 
             if (disposing)
             {
+                ProcessingWatchdog.Spin -= PlayProgressAnimation;
                 this.timer.Dispose();
                 safeHandle?.Dispose();
             }
