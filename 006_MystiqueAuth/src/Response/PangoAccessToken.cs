@@ -35,11 +35,8 @@ namespace Mystique.Auth.Response
             [JsonPropertyName("sub")]
             public string Subject { get; set; }
 
-            /// <summary>
-            /// This property has no setter, so deserialization leaves it null.
-            /// </summary>
             [JsonPropertyName("aud")]
-            public IEnumerable<string> Audience { get; }
+            public IEnumerable<string> Audience { get; set; }
 
             /// <summary>
             /// Expiration, NotBefore and IssuedAt are JWT numeric dates in seconds since the Unix
