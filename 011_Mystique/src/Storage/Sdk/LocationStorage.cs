@@ -31,28 +31,29 @@ namespace Mystique.Storage.Sdk
             Check.NotNull(vpnLocations, nameof(vpnLocations));
             Check.NotNull(locationInfos, nameof(locationInfos));
 
-            // Clearing happens before the empty check, so a throw below leaves Locations empty
-            // while SelectedLocation still points at the old node.
-            Locations.Clear();
-
+            // Every check that can throw runs before Locations is cleared, so a refused refresh
+            // keeps the old list and selection.
             if (vpnLocations.Count == 0 || locationInfos.Count == 0)
             {
                 throw new LocationStorageException("No available vpn locations for the current user. Please contact support.");
             }
+
+            // ToDictionary throws if two infos share a Name.
+            var locationInfoDict = locationInfos.ToDictionary(x => x.Name);
+
+            // Throws KeyNotFoundException when a vpn location has no matching info by name.
+            List<Label> labels = vpnLocations.Select(x => locationInfoDict[x.Location].Labels).ToList();
+
+            Locations.Clear();
 
             // The optimal entry always sits at index 0, so FirstOrDefault below picks it as the
             // default.
             OptimalLocationNode optimalLocationNode = new OptimalLocationNode();
             Locations.Add(optimalLocationNode);
 
-            // ToDictionary throws if two infos share a Name.
-            var locationInfoDict = locationInfos.ToDictionary(x => x.Name);
-
-            foreach (var vpnLocation in vpnLocations)
+            for (int i = 0; i < vpnLocations.Count; i++)
             {
-                // Throws KeyNotFoundException when a vpn location has no matching info by name.
-                Label label = locationInfoDict[vpnLocation.Location].Labels;
-                Locations.Add(new VpnCustomLocationInfo(vpnLocation, label));
+                Locations.Add(new VpnCustomLocationInfo(vpnLocations[i], labels[i]));
             }
 
             if (keepSelectedLocation && SelectedLocation != null)
