@@ -12,7 +12,7 @@ public readonly struct TrafficValue : IEquatable<TrafficValue>
         Bytes = bytes;
         MetricType = metricType;
         SpecificMetric = specificMetric;
-        var terabytes = bytes / 1e12;
+        var terabytes = bytes / 1099511627776.0;
 
         // Larger units are tried first and the first match wins, so a fixed unit applies only when
         // no larger unit reaches 1; 2,097,152 bytes fixed to kilobytes still shows 2 megabytes.

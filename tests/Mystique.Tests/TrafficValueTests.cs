@@ -10,7 +10,7 @@ namespace Mystique.Tests
         [InlineData(1536L, "1.5 KB")]
         [InlineData(2097152L, "2 MB")]
         [InlineData(3221225472L, "3 GB")]
-        [InlineData(2000000000000L, "2 TB")]
+        [InlineData(2199023255552L, "2 TB")]
         public void CalculatedValueShowsLargestUnit(long bytes, string expected)
         {
             Assert.Equal(expected, new TrafficValue(bytes, MetricType.Calculated, Metric.Bytes).ToString());
