@@ -5,18 +5,6 @@ using Backend.UserApi.Responses;
 namespace Backend.UserApi
 {
     /// <summary>
-    /// Members are ordered by masking strength, from None (shown as is) up to Absolute.
-    /// </summary>
-    public enum SecureLevel
-    {
-        None,
-        Weak,
-        Medium,
-        Strong,
-        Absolute
-    }
-
-    /// <summary>
     /// Each call returns a response object whose error state carries failures, rather than
     /// throwing.
     /// </summary>

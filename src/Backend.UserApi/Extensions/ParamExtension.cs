@@ -28,7 +28,7 @@ namespace Backend.UserApi.Extensions
 
                 // The parameterless attribute constructor leaves Level at its default, None, so
                 // such values are written unmasked.
-                var attr = (StringifyIncludedAttribute)prop.GetCustomAttribute(typeof(StringifyIncludedAttribute));
+                var attr = prop.GetCustomAttribute<StringifyIncludedAttribute>();
                 string valString = val.ToString();
 
                 switch (attr.Level)

@@ -20,9 +20,8 @@ namespace Backend.UserApi.Extensions
         internal static T SetNotRespondingErrorState<T>(this T requestResult, string errorMessage = null)
             where T : BaseResponse
         {
-            BaseResponse response = requestResult;
-            response.SetError(errorMessage);
-            response.Result = ResponseResult.NotResponding;
+            requestResult.SetError(errorMessage);
+            requestResult.Result = ResponseResult.NotResponding;
 
             return requestResult;
         }

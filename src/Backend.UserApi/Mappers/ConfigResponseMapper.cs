@@ -22,8 +22,8 @@ namespace Backend.UserApi.Mappers
         {
             // Matches single- or double-quoted strings, allowing backslash-escaped characters
             // inside. The quotes stay part of each match value.
-            var quotedWordlRegex = new Regex("([\"'])(?:(?=(\\\\?))\\2.)*?\\1");
-            MatchCollection matches = quotedWordlRegex.Matches(data);
+            var quotedWordRegex = new Regex("([\"'])(?:(?=(\\\\?))\\2.)*?\\1");
+            MatchCollection matches = quotedWordRegex.Matches(data);
 
             // A match followed only by a colon and the next match is a key with a string value;
             // keys with other values are skipped, and a repeated key keeps its last value.

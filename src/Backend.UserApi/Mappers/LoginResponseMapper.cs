@@ -18,7 +18,7 @@ namespace Backend.UserApi.Mappers
             response.SessionsLimit = response.Subscriber?.Bundle?.SessionLimit ?? -1;
             response.ActivatedDevices = response.Subscriber?.ActivatedDevices ?? -1;
             response.ActiveSessions = response.Subscriber?.ActiveSessions ?? -1;
-            response.Name = response.Subscriber?.Name ?? default(string);
+            response.Name = response.Subscriber?.Name;
             response.UserId = response.Subscriber?.Id ?? -1;
 
             return response;

@@ -1,8 +1,10 @@
 using Backend.UserApi.Attributes;
+using Backend.UserApi.Constants;
 using Backend.UserApi.Extensions;
 using Backend.UserApi.Mappers;
 using Backend.UserApi.Misc;
 using Backend.UserApi.Model;
+using Backend.UserApi.Model.Nodes;
 using Backend.UserApi.Parameters;
 using Backend.UserApi.RemoteFiles;
 using Backend.UserApi.Responses;
@@ -59,7 +61,7 @@ namespace Backend.UserApi.Proxies {
 			var objectParams = GetObjectParams(parameters);
 
 			List<QueryKeyValue> queryString = new List<QueryKeyValue> {
-				new QueryKeyValue("device_type", "windows"),
+				new QueryKeyValue("device_type", DeviceType.Windows),
 				new QueryKeyValue("device_id", deviceId),
 				new QueryKeyValue("auth_method", authMethod)
 			};
@@ -69,9 +71,6 @@ namespace Backend.UserApi.Proxies {
 			objectParams.AddRange(queryString);
 
 			Uri uri = new Uri(BaseUri, LoginPath).BuildUrlParameters(objectParams.ToArray());
-			// The return value is discarded, so this call leaves uri unchanged unless the
-			// extension changes state elsewhere.
-			uri.BuildUrlParameters();
 			// The URI can hold the access token, so it is passed through PreventSensitivity before
 			// logging.
 			SdkLogger.Trace("Sending request: " + uri.ToString().PreventSensitivity());
@@ -194,7 +193,7 @@ namespace Backend.UserApi.Proxies {
 			List<QueryKeyValue> objectParams = GetObjectParams(parameters);
 
 			List<QueryKeyValue> queryString = new List<QueryKeyValue> {
-				new QueryKeyValue("device_type", "windows"),
+				new QueryKeyValue("device_type", DeviceType.Windows),
 				new QueryKeyValue("nocache", DateTime.Now.Ticks)
 			};
 
@@ -268,7 +267,7 @@ namespace Backend.UserApi.Proxies {
 				})
 				using (HttpClient httpClient = new HttpClient(handler)) {
 					// "bpl" selects the bypass-domain file for this carrier, server and hash.
-					Uri uri = PathHelper.CreateRemoteFileUri(parameters.Carrier, parameters.Server, "bpl", parameters.Hash);
+					Uri uri = PathHelper.CreateRemoteFileUri(parameters.Carrier, parameters.Server, RemoteFileNames.Bypass, parameters.Hash);
 					HttpResponseMessage response = await httpClient.GetAsync(uri).ConfigureAwait(false);
 					string responseStr = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 					return BypassDomainsParams.ResponseMapper.FromResponse(responseStr);
@@ -293,7 +292,7 @@ namespace Backend.UserApi.Proxies {
 				using (HttpClient httpClient = new HttpClient(handler)) {
 					// "cnl" selects the network-rules file in the same remote-file layout as
 					// bypass domains.
-					Uri uri = PathHelper.CreateRemoteFileUri(parameters.Carrier, parameters.Server, "cnl", parameters.Hash);
+					Uri uri = PathHelper.CreateRemoteFileUri(parameters.Carrier, parameters.Server, RemoteFileNames.Networks, parameters.Hash);
 					HttpResponseMessage response = await httpClient.GetAsync(uri).ConfigureAwait(false);
 					string responseStr = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 					return NetworkRulesParams.ResponseMapper.FromResponse(responseStr);
@@ -315,8 +314,6 @@ namespace Backend.UserApi.Proxies {
 			List<QueryKeyValue> queryString = GetObjectParams(parameters);
 
 			Uri uri = new Uri(BaseUri, FeedbackPath).BuildUrlParameters(queryString.ToArray());
-			// As in login, the result is discarded.
-			uri.BuildUrlParameters();
 			SdkLogger.Trace("Sending request: " + uri.ToString().PreventSensitivity());
 			return PostAsync(uri, parameters.AccessToken).Execute(FeedbackParams.ResponseMapper);
 		}
@@ -342,14 +339,14 @@ namespace Backend.UserApi.Proxies {
 		/// Matches exact runtime types only, so a subclass of one of these node types gets no
 		/// parameter.
 		/// </summary>
-		private static QueryKeyValue GetNodeType(Model.Nodes.VpnNode vpnNode) {
-			if (vpnNode.GetType() == typeof(Model.Nodes.VpnPrivateGroup)) {
+		private static QueryKeyValue GetNodeType(VpnNode vpnNode) {
+			if (vpnNode.GetType() == typeof(VpnPrivateGroup)) {
 				return new QueryKeyValue("private_group", vpnNode.ServerRepresentation);
 			}
-			if (vpnNode.GetType() == typeof(Model.Nodes.VpnServerCountry)) {
+			if (vpnNode.GetType() == typeof(VpnServerCountry)) {
 				return new QueryKeyValue("country", vpnNode.ServerRepresentation);
 			}
-			if (vpnNode.GetType() == typeof(Model.Nodes.VpnCustomLocation)) {
+			if (vpnNode.GetType() == typeof(VpnCustomLocation)) {
 				return new QueryKeyValue("location", vpnNode.ServerRepresentation);
 			}
 			return null;
@@ -389,7 +386,7 @@ namespace Backend.UserApi.Proxies {
 
 			List<QueryKeyValue> queryString = new List<QueryKeyValue>();
 			foreach (PropertyInfo propertyInfo in paramPropertyInfos) {
-				ParamNameAttribute paramName = (ParamNameAttribute)propertyInfo.GetCustomAttribute(typeof(ParamNameAttribute));
+				ParamNameAttribute paramName = propertyInfo.GetCustomAttribute<ParamNameAttribute>();
 				queryString.Add(new QueryKeyValue(paramName.ParamName, propertyInfo.GetValue(obj)));
 			}
 

@@ -6,10 +6,7 @@ namespace Backend.UserApi.Model.RemoteConfig
     [DataContract]
     internal class Section
     {
-        /// <summary>
-        /// Despite the name, this holds Server entries from "servers".
-        /// </summary>
         [DataMember(Name = "servers")]
-        internal List<Server> Sections { get; set; }
+        internal List<Server> Servers { get; set; }
     }
 }

@@ -1,0 +1,11 @@
+namespace Backend.UserApi.Responses
+{
+	public class IsVpnResponse : BaseResponse
+	{
+		internal IsVpnResponse()
+		{
+		}
+
+		public bool IsConnected { get; internal set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Backend.UserApi.Responses
+{
+	public class VerifyResponse : BaseResponse
+	{
+		internal VerifyResponse()
+		{
+		}
+	}
+}
