@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Net.Http;
 using System.Threading.Tasks;
 
 using Backend.UserApi.Extensions;
@@ -69,14 +71,14 @@ namespace Mystique.Analytics
         /// </summary>
         private static async Task Send (Uri uri)
         {
-            using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient ())
+            using (HttpClient client = new HttpClient ())
             {
                 // Parameters travel in the query string of a POST with no body.
                 client.DefaultRequestHeaders.Clear ();
-                using (System.Net.Http.HttpRequestMessage request = new System.Net.Http.HttpRequestMessage
+                using (HttpRequestMessage request = new HttpRequestMessage
                 {
                     RequestUri = uri,
-                    Method = System.Net.Http.HttpMethod.Post,
+                    Method = HttpMethod.Post,
                 }) {
                     await client.SendAsync (request).ConfigureAwait (false);
                 }
@@ -129,7 +131,7 @@ namespace Mystique.Analytics
             requestUrl = requestUrl.AddParameter ("av", appVersion);
             // Current ticks give each request a distinct value, e.g. two reports a millisecond
             // apart differ by 10000.
-            requestUrl = requestUrl.AddParameter ("z", DateTime.Now.Ticks.ToString (System.Globalization.CultureInfo.InvariantCulture));
+            requestUrl = requestUrl.AddParameter ("z", DateTime.Now.Ticks.ToString (CultureInfo.InvariantCulture));
             return requestUrl;
         }
     }
