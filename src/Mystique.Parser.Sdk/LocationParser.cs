@@ -23,7 +23,7 @@ namespace Mystique.Parser.Sdk
             }
 
              string displayName = vpnNode.ServerRepresentation;
-            string serveratKey = vpnNode.ServerRepresentation;
+            string flagKey = vpnNode.ServerRepresentation;
             if (vpnNode is OptimalLocationNode)
             {
                 displayName = "Optimal";
@@ -32,21 +32,21 @@ namespace Mystique.Parser.Sdk
             {
                  // Custom locations take their flag key from the country code. RegionInfo throws
                  // if the code is not a recognised region.
-                 serveratKey = vpnCustomLocation.CountryCode;
+                 flagKey = vpnCustomLocation.CountryCode;
                  // Gives, for example, " Germany (Berlin)" with a leading space.
-                 displayName = " " + new RegionInfo( serveratKey).EnglishName + " ("+vpnCustomLocation.City+ ")";
+                 displayName = " " + new RegionInfo( flagKey).EnglishName + " ("+vpnCustomLocation.City+ ")";
             }
 
-            return new VirtualLocation(vpnNode, displayName, GetVirtualLocationImagePath(serveratKey), selectable);
+            return new VirtualLocation(vpnNode, displayName, GetVirtualLocationImagePath(flagKey), selectable);
         }
         
         private static string GetVirtualLocationImagePath(string serverRepresentation)
         {
             // Invariant upper-casing keeps the key culture-independent, so "us" maps to
             // ".../Flag/US.png". An empty key falls back to DEFAULT.png.
-            var imagKey = serverRepresentation.ToUpper(CultureInfo.InvariantCulture);
-            imagKey = string.IsNullOrEmpty(imagKey) ? DefaultFlagKey :  imagKey;
-            return "/Mystique.Parser.Sdk;component/Asset/Flag/" + $"{imagKey}.png";
+            var imageKey = serverRepresentation.ToUpper(CultureInfo.InvariantCulture);
+            imageKey = string.IsNullOrEmpty(imageKey) ? DefaultFlagKey :  imageKey;
+            return "/Mystique.Parser.Sdk;component/Asset/Flag/" + $"{imageKey}.png";
         }
     }
 }

@@ -25,9 +25,7 @@ namespace Mystique.Parser.Sdk
                 ? new RegionInfo(vpnNode.ServerRepresentation).EnglishName
                 : "Optimal";
 
-            var result = new VirtualLocation(vpnNode, displayName, GetVirtualLocationImagePath(vpnNode.ServerRepresentation), selectable);
-
-            return result;
+            return new VirtualLocation(vpnNode, displayName, GetVirtualLocationImagePath(vpnNode.ServerRepresentation), selectable);
         }
 
         private static string GetVirtualLocationImagePath(string serverRepresentation)
@@ -37,9 +35,7 @@ namespace Mystique.Parser.Sdk
             string flag = serverRepresentation?.ToUpper(CultureInfo.InvariantCulture);
             flag = string.IsNullOrEmpty(flag) ? DefaultFlagKey : flag;
 
-            string resource = $"/{typeof(NodeParser).Assembly.GetName().Name};component/Asset/Flag/{flag}.png";
-
-            return resource;
+            return $"/{typeof(NodeParser).Assembly.GetName().Name};component/Asset/Flag/{flag}.png";
         }
     }
 }
