@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Threading;
 
 namespace Mystique.Application;
@@ -53,12 +54,12 @@ public static class ApplicationRunner
 
     private static void ActivateSingleInstance()
     {
-        var current = System.Diagnostics.Process.GetCurrentProcess();
+        var current = Process.GetCurrentProcess();
         var title = current.MainWindowTitle;
 
         // Only processes with the same executable name are candidates; the current process is
         // skipped by id.
-        foreach (var process in System.Diagnostics.Process.GetProcessesByName(current.ProcessName))
+        foreach (var process in Process.GetProcessesByName(current.ProcessName))
         {
             if (process.Id == current.Id)
             {

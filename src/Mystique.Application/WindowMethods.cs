@@ -13,18 +13,18 @@ internal static class WindowMethods
     private const int GwlExStyle = -20;
     private const long WsExAppWindow = 0x00040000L;
 
-    internal static void ShowWindowInternal(IntPtr windowP)
+    internal static void ShowWindowInternal(IntPtr windowHandle)
     {
         // Restore brings back a minimized window and Show makes a hidden one visible; the message
         // then notifies the window as though its owner were reopening.
-        NativeMethods.ShowWindow(windowP, SwRestore);
-        NativeMethods.ShowWindow(windowP, SwShow);
-        NativeMethods.SendMessage(windowP, WmShowWindow, IntPtr.Zero, new IntPtr(SwParentOpening));
+        NativeMethods.ShowWindow(windowHandle, SwRestore);
+        NativeMethods.ShowWindow(windowHandle, SwShow);
+        NativeMethods.SendMessage(windowHandle, WmShowWindow, IntPtr.Zero, new IntPtr(SwParentOpening));
     }
 
-    internal static void SetForegroundWindow(IntPtr windowP)
+    internal static void SetForegroundWindow(IntPtr windowHandle)
     {
-        NativeMethods.SetForegroundWindow(windowP);
+        NativeMethods.SetForegroundWindow(windowHandle);
     }
 
     internal static IntPtr GetWindowHandle(int processId, string title)
