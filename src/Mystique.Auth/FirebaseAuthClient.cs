@@ -35,14 +35,7 @@ namespace Mystique.Auth
         {
             // The client id, callback and state are inserted unescaped, so they must already be
             // URL-safe. CreateNonce output is, since it uses only base64url characters.
-            var formattableAuthUri = "https://accounts.google.com/o/oauth2/auth" +
-              "?response_type=code" +
-              "&client_id={0}" +
-              "&redirect_uri={1}" +
-              "&state={2}" +
-              "&scope=openid+https://www.googleapis.com/auth/userinfo.email+profile+email";
-
-            var authUri = string.Format(CultureInfo.InvariantCulture, formattableAuthUri,
+            var authUri = string.Format(CultureInfo.InvariantCulture, Endpoints.GoogleAuthUri,
                                         googleClientId, authCallbackUri, CreateNonce());
 
             var authInfo = ShowOAuthDialog(new Uri(authUri), FirebaseProviderType.Google);
@@ -68,10 +61,7 @@ namespace Mystique.Auth
         {
             // The Graph API version is pinned in the path, so changing it changes which dialog
             // behaviour Facebook applies.
-            var formattableAuthUri = "https://www.facebook.com/v9.0/dialog/oauth" +
-                "?client_id={0}&redirect_uri={1}&state={2}";
-
-            var authUri = string.Format(CultureInfo.InvariantCulture, formattableAuthUri,
+            var authUri = string.Format(CultureInfo.InvariantCulture, Endpoints.FacebookAuthUri,
                                         facebookAppId, authCallbackUri, CreateNonce());
 
             var authInfo = ShowOAuthDialog(new Uri(authUri), FirebaseProviderType.Facebook);
@@ -105,9 +95,8 @@ namespace Mystique.Auth
             // "oauth_token=a&oauth_token_secret=b", not JSON.
             var headerParams = HttpUtility.ParseQueryString(requestTokenResponse);
 
-            var formattableAuthUri = "https://api.twitter.com/oauth/authorize?oauth_token={0}";
             var authUri = string.Format(CultureInfo.InvariantCulture,
-                formattableAuthUri, headerParams["oauth_token"]);
+                Endpoints.TwitterAuthUri, headerParams["oauth_token"]);
             // The cast relies on the dialog returning a TwitterAuthInfo for
             // FirebaseProviderType.Twitter. Any other AuthInfo type would throw here.
             var authInfo = (TwitterAuthInfo)ShowOAuthDialog(new Uri(authUri), FirebaseProviderType.Twitter);
@@ -137,13 +126,7 @@ namespace Mystique.Auth
             // Apple gets the SHA-256 hex of the nonce, while the raw nonce goes to the backend
             // below. The backend can then hash it and match the nonce claim in Apple's token.
             var nonce = CreateNonce();
-            var authUriFormattable = "https://appleid.apple.com/auth/authorize" +
-              "?client_id={0}" +
-              "&redirect_uri={1}" +
-              "&response_type=code" +
-              "&nonce={2}";
-
-            var authUri = string.Format(CultureInfo.InvariantCulture, authUriFormattable,
+            var authUri = string.Format(CultureInfo.InvariantCulture, Endpoints.AppleAuthUri,
                 appleServicesId, authCallbackUri, CreateSha256String(nonce));
 
             var authInfo = ShowOAuthDialog(new Uri(authUri), FirebaseProviderType.Apple);
@@ -249,15 +232,15 @@ namespace Mystique.Auth
         /// </summary>
         private AuthInfo ShowOAuthDialog(Uri authUri, FirebaseProviderType providerType)
         {
-            AuthInfo ai = null;
+            AuthInfo authInfo = null;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 var dialog = new OAuthDialog(authUri, authCallbackUri, providerType);
                 // Only an explicit true dialog result counts as success. False and null both give
                 // null.
-                ai = dialog.ShowDialog() == true ? dialog.AuthInfo : null;
+                authInfo = dialog.ShowDialog() == true ? dialog.AuthInfo : null;
             });
-            return ai;
+            return authInfo;
         }
 
         public async Task<FetchProvidersResponse> FetchProviders(string email)

@@ -38,7 +38,6 @@ namespace Mystique.Auth
 
         public async Task<string> SignIn(string userEmail, string userPassword)
         {
-            string accessToken = null;
             // A new HttpClient is created and disposed for each call, so headers set here never
             // carry over between sign-ins.
             using (var client = new HttpClient())
@@ -63,9 +62,8 @@ namespace Mystique.Auth
                     // else.
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        var clientResponse = JsonSerializer.Deserialize<PangoSigInUserResponse>(responseData);
-                        accessToken = clientResponse.AccessToken;
-                        return accessToken;
+                        var clientResponse = JsonSerializer.Deserialize<PangoSignInUserResponse>(responseData);
+                        return clientResponse.AccessToken;
                     }
 
                     var unauthorizedResponse = JsonSerializer.Deserialize<PangoSignInUnauthorizedResponse>(responseData);

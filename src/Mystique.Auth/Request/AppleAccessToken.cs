@@ -16,7 +16,7 @@ namespace Mystique.Auth.Request
     /// </summary>
     internal class AppleAccessToken : BaseRequest<AppleAccessTokenParams, AccessTokenResponse>
     {
-        internal override string RequestAddress => "https://appleid.apple.com/auth/token";
+        internal override string RequestAddress => Endpoints.AppleAccessTokenUri;
 
         internal override async Task<AccessTokenResponse> ExecutePostAsync(AppleAccessTokenParams parameters)
         {

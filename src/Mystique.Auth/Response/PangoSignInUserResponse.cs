@@ -5,7 +5,7 @@ namespace Mystique.Auth.Response
     /// <summary>
     /// Successful Pango sign-in body. Only AccessToken is read by PangoAuthProvider.
     /// </summary>
-    public class PangoSigInUserResponse
+    public class PangoSignInUserResponse
     {
         [JsonPropertyName("access_token")]
         public string AccessToken { get; set; }
