@@ -213,22 +213,22 @@ namespace Mystique.Configuration
     {
         public static string XProject
         {
-            get { return Config.XProjectInt; }
+            get { return Config.XProjectInternal; }
         }
 
         public static string Username
         {
-            get { return Config.UsernameInt; }
+            get { return Config.UsernameInternal; }
         }
 
         public static string Password
         {
-            get { return Config.PasswordInt; }
+            get { return Config.PasswordInternal; }
         }
 
         public static string Entitlement
         {
-            get { return Config.EntitlementInt; }
+            get { return Config.EntitlementInternal; }
         }
 
         public static Uri EnvironmentBaseUri
@@ -236,7 +236,7 @@ namespace Mystique.Configuration
             // Unlike the other Uri getters there is no empty check here: an absent
             // "EnvironmentBaseUri" gives null to new Uri, which throws ArgumentNullException, and
             // each read builds a new Uri.
-            get { return new Uri(Config.EnvironmentInt); }
+            get { return new Uri(Config.EnvironmentBaseUriInternal); }
         }
 
         static PangoAuthConfiguration()
@@ -254,19 +254,19 @@ namespace Mystique.Configuration
         /// as they appear here.
         /// </summary>
         [ConfigurationProperty("X-Project")]
-        private string XProjectInt => (string) this["X-Project"];
+        private string XProjectInternal => (string) this["X-Project"];
 
         [ConfigurationProperty("Username")]
-        private string UsernameInt => (string) this["Username"];
+        private string UsernameInternal => (string) this["Username"];
 
         [ConfigurationProperty("Password")]
-        private string PasswordInt => (string) this["Password"];
+        private string PasswordInternal => (string) this["Password"];
 
         [ConfigurationProperty("EnvironmentBaseUri")]
-        private string EnvironmentInt => (string) this["EnvironmentBaseUri"];
+        private string EnvironmentBaseUriInternal => (string) this["EnvironmentBaseUri"];
 
         [ConfigurationProperty("Entitlement")]
-        private string EntitlementInt => (string) this["Entitlement"];
+        private string EntitlementInternal => (string) this["Entitlement"];
     }
 
     public class TwitterAppConfiguration : ConfigurationSection
