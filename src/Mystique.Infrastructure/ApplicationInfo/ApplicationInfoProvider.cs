@@ -120,8 +120,7 @@ public class ApplicationInfoProvider : IApplicationInfoProvider
 
     public string? GetApplicationName()
     {
-        var name = assembly?.GetName().Name;
-        return name;
+        return assembly?.GetName().Name;
     }
     
 }

@@ -1,7 +1,7 @@
 namespace Mystique.Infrastructure.ErrorNotifications
 {
     /// <summary>
-    /// The kind of error that an ErrorNotficationEvent announces.
+    /// The kind of error that an ErrorNotificationEvent announces.
     /// </summary>
     public enum ErrorNotificationType
     {

@@ -104,16 +104,16 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
         /// </summary>
         public static IEnumerable<ShellApplication> EnumerateUserApplications(string appExeFileName)
         {
-            var localApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
-            var commonData = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
+            var userStartMenu = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
+            var commonStartMenu = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
 
             // Union removes duplicates only when ShellApplication equality treats them as equal;
             // otherwise a program in both the per-user and the common Start menu appears twice.
-            return GetApplications(localApplicationData, appExeFileName)
-                .Union(GetApplications(commonData, appExeFileName));
+            return GetApplications(userStartMenu, appExeFileName)
+                .Union(GetApplications(commonStartMenu, appExeFileName));
         }
 
-        private static IEnumerable<ShellApplication> GetApplications(string directory, string productName)
+        private static IEnumerable<ShellApplication> GetApplications(string directory, string appExeFileName)
         {
             Check.NotNull(directory, nameof(directory));
 
@@ -133,7 +133,7 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
 
                         if (!string.IsNullOrEmpty(targetPath))
                         {
-                            var uninstallShortcutFileName = Path.GetFileNameWithoutExtension(shortcutFile);
+                            var shortcutFileName = Path.GetFileNameWithoutExtension(shortcutFile);
                             var targetFileName = Path.GetFileName(targetPath).ToLower(CultureInfo.CurrentCulture);
 
                             // A shortcut is kept only if it points at an .exe, its own name does
@@ -141,12 +141,12 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
                             // executable, and its target is not under a \windows\ or \system32\
                             // folder.
                             if (Path.GetExtension(targetPath).Equals(ApplicationExtension, StringComparison.OrdinalIgnoreCase) &&
-                                !uninstallShortcutFileName.Contains(UninstallPart, StringComparison.OrdinalIgnoreCase) &&
-                                !targetFileName.Equals(productName, StringComparison.OrdinalIgnoreCase) &&
+                                !shortcutFileName.Contains(UninstallPart, StringComparison.OrdinalIgnoreCase) &&
+                                !targetFileName.Equals(appExeFileName, StringComparison.OrdinalIgnoreCase) &&
                                 !targetPath.Contains(System32Part, StringComparison.OrdinalIgnoreCase) &&
                                 !targetPath.Contains(WindowsPart, StringComparison.OrdinalIgnoreCase))
                             {
-                                shellApplications.Add(new ShellApplication(uninstallShortcutFileName, targetPath, shortcutFile));
+                                shellApplications.Add(new ShellApplication(shortcutFileName, targetPath, shortcutFile));
                             }
                         }
                     }
@@ -295,7 +295,7 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
         private static string GetShortcutTarget(string filePath)
         {
             if (!string.Equals(Path.GetExtension(filePath), ".lnk", StringComparison.OrdinalIgnoreCase))
-                throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, "Supplied file must be a .lnk file"));
+                throw new InvalidOperationException("Supplied file must be a .lnk file");
 
             try
             {
@@ -338,14 +338,14 @@ namespace Mystique.Infrastructure.InstalledPackagesInfo
                         // A double NUL marks the end of the local base path when a suffix follows.
                         // The suffix is found after the next "\\" and the following NUL, and then
                         // appended.
-                        int lastNullIndex = targetPath.IndexOf("\0\0", StringComparison.Ordinal);
-                        if (lastNullIndex > -1)
+                        int doubleNullIndex = targetPath.IndexOf("\0\0", StringComparison.Ordinal);
+                        if (doubleNullIndex > -1)
                         {
-                            int prefixStart = targetPath.IndexOf("\\\\", lastNullIndex + 2, StringComparison.Ordinal) + 2;
-                            prefixStart = targetPath.IndexOf('\0', prefixStart) + 1;
-                            string path1 = targetPath.Substring(0, lastNullIndex);
-                            string path2 = targetPath.Substring(prefixStart);
-                            return path1 + path2;
+                            int suffixStart = targetPath.IndexOf("\\\\", doubleNullIndex + 2, StringComparison.Ordinal) + 2;
+                            suffixStart = targetPath.IndexOf('\0', suffixStart) + 1;
+                            string basePath = targetPath.Substring(0, doubleNullIndex);
+                            string suffix = targetPath.Substring(suffixStart);
+                            return basePath + suffix;
                         }
                         return targetPath;
                     }

@@ -46,7 +46,7 @@ namespace Mystique.Infrastructure.Startup
 
         public Task AddToStartupAsync()
         {
-            return Task.Run((Action)this.AddToStartup);
+            return Task.Run(this.AddToStartup);
         }
 
         public void RemoveFromStartup()
@@ -59,7 +59,7 @@ namespace Mystique.Infrastructure.Startup
 
         public Task RemoveFromStartupAsync()
         {
-            return Task.Run((Action)this.RemoveFromStartup);
+            return Task.Run(this.RemoveFromStartup);
         }
 
         public bool ReadStartupSetting()

@@ -82,9 +82,8 @@ namespace Mystique.Infrastructure.SystemInfo
 
                 using (var searcher = new ManagementObjectSearcher(scope, query))
                 {
-                    foreach (var managementBaseObject in searcher.Get())
+                    foreach (var managementObject in searcher.Get())
                     {
-                        var managementObject = (ManagementObject)managementBaseObject;
                         if (managementObject["OfflineInstallationId"] != null)
                         {
                             return managementObject["OfflineInstallationId"].ToString();

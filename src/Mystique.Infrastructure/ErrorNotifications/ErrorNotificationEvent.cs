@@ -5,7 +5,7 @@ namespace Mystique.Infrastructure.ErrorNotifications
     /// <summary>
     /// The payload is the kind of error being announced.
     /// </summary>
-    public class ErrorNotficationEvent : PubSubEvent<ErrorNotificationType>
+    public class ErrorNotificationEvent : PubSubEvent<ErrorNotificationType>
     {
     }
 }
