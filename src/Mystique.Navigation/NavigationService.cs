@@ -1,4 +1,5 @@
 using Mystique.Infrastructure.UserInfo;
+using Mystique.Navigation.Constants;
 using Mystique.Navigation.Extension;
 using Prism.Regions;
 using System.Windows.Controls;
@@ -26,21 +27,21 @@ namespace Mystique.Navigation
             // A null argument uses the overload without parameters instead of passing null through
             // to RequestNavigate.
             if (navigationParameters == null)
-                regionManager.Navigate<T>("Main");
+                regionManager.Navigate<T>(RegionNames.Main);
             else
-                regionManager.Navigate<T>("Main", navigationParameters);
+                regionManager.Navigate<T>(RegionNames.Main, navigationParameters);
         }
 
         public void NavigateShellRegion<T>(NavigationParameters navigationParameters = null) where T : UserControl
         {
             if (navigationParameters == null)
-                regionManager.Navigate<T>("Shell");
+                regionManager.Navigate<T>(RegionNames.Shell);
             else
-                regionManager.Navigate<T>("Shell", navigationParameters);
+                regionManager.Navigate<T>(RegionNames.Shell, navigationParameters);
         }
 
         public void NavigateToHomeWithTrafficCheck<THome, TExceeded>() 
-            where THome : System.Windows.Controls.UserControl where TExceeded : System.Windows.Controls.UserControl
+            where THome : UserControl where TExceeded : UserControl
         {
             // The flag is read once per call; the chosen screen reflects the status at that moment
             // only.
