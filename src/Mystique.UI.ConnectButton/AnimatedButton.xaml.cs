@@ -199,21 +199,21 @@ namespace Mystique.UI.ConnectButton
             // Each Add raises this handler, which takes the oldest queued action. The Remove below
             // raises a Remove event, which the check above ignores, so the queue is not drained
             // twice.
-            var previousAnimation = animations.FirstOrDefault();
-            if (previousAnimation == null)
+            var nextAnimation = animations.FirstOrDefault();
+            if (nextAnimation == null)
             {
                 return;
             }
 
-            animations.Remove(previousAnimation);
+            animations.Remove(nextAnimation);
 
             // After ConfigureAwait(false) the code may resume off the UI thread, so the animation
             // is run through the dispatcher below.
-            await AwaitPrevious(previousAnimation.Method.Name).ConfigureAwait(false);
+            await AwaitPrevious(nextAnimation.Method.Name).ConfigureAwait(false);
 
             Application.Current.Dispatcher.Invoke(() =>
             {
-                previousAnimation();
+                nextAnimation();
             });
         }
 
