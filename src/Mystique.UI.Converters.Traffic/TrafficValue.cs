@@ -91,16 +91,12 @@ public readonly struct TrafficValue : IEquatable<TrafficValue>
         // Any type other than Calculated shows Value rounded to a whole number, with no unit.
         if( !MetricType.Equals( MetricType.Calculated ) )
         {
-            var value = string.Format( CultureInfo.InvariantCulture, format: "{0:0}", Value );
-
-            return value;
+            return string.Format( CultureInfo.InvariantCulture, format: "{0:0}", Value );
         }
         else
         {
             // The metric's enum string serves as the format for Value.
-            var value = string.Format( CultureInfo.InvariantCulture, Metric.ToEnumString(), Value );
-
-            return value;
+            return string.Format( CultureInfo.InvariantCulture, Metric.ToEnumString(), Value );
         }
     }
 }
