@@ -17,7 +17,7 @@ namespace Mystique.UI.Processing
         /// This starting interval of 30000 ms is replaced by PlaybackTimeOut whenever playback
         /// starts.
         /// </summary>
-        private readonly System.Timers.Timer timer = new System.Timers.Timer(TimeSpan.FromMilliseconds(30000).TotalMilliseconds);
+        private readonly System.Timers.Timer timer = new System.Timers.Timer(30000);
         private SafeHandle safeHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Mystique.UI.Processing
         /// <summary>
         /// Identifies the background colour.
         /// </summary>
-        public static readonly DependencyProperty BackgroundColorProperty = DependencyProperty.Register("BackgroundColor", typeof(System.Windows.Media.Brush), typeof(ProcessingAnimation));
+        public static readonly DependencyProperty BackgroundColorProperty = DependencyProperty.Register("BackgroundColor", typeof(Brush), typeof(ProcessingAnimation));
 
         /// <summary>
         /// Identifies the playback time out.
@@ -51,7 +51,7 @@ namespace Mystique.UI.Processing
             ProcessingWatchdog.Spin += PlayProgressAnimation;
             // The timeout fires once per Start rather than repeating.
             this.timer.AutoReset = false;
-            this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.CancelAnimation);
+            this.timer.Elapsed += this.CancelAnimation;
             this.Playback = false;
         }
 
