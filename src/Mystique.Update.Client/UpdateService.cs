@@ -167,9 +167,9 @@ namespace Mystique.Update.Client
 		{
 			using (var uninstallKey = hklm.OpenSubKey(subKeyPath))
 			{
-				foreach (string skName in uninstallKey.GetSubKeyNames())
+				foreach (string subKeyName in uninstallKey.GetSubKeyNames())
 				{
-					using (RegistryKey uninstallKeyForApp = uninstallKey.OpenSubKey(skName))
+					using (RegistryKey uninstallKeyForApp = uninstallKey.OpenSubKey(subKeyName))
 					{
 						if (uninstallKeyForApp == null)
 						{
