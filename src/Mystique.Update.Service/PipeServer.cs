@@ -121,7 +121,6 @@ internal class PipeServer : IDisposable
 		try
 		{
 			namedPipeServerStream.Close();
-			namedPipeServerStream = null;
 			namedPipeServerStream = new NamedPipeServerStream(StartParameters.PipeServerName, PipeDirection.In, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous, 0, 0, pipeSecurity);
 			namedPipeServerStream.BeginWaitForConnection(WaitForConnectionCallBack, namedPipeServerStream);
 		}
@@ -171,7 +170,6 @@ internal class PipeServer : IDisposable
 		if (!namedPipeClientStream.IsConnected)
 		{
 			namedPipeClientStream.Close();
-			namedPipeClientStream = null;
 			namedPipeClientStream = CreateNewPipeClientStream();
 			namedPipeClientStream.Connect(1000);
 			writer = new StreamWriter(namedPipeClientStream)

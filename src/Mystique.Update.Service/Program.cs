@@ -11,14 +11,14 @@ internal class Program
 
 	private static void Main(string[] args)
 	{
-		List<string> list = (from x in args.Where((string x) => x.StartsWith("-", StringComparison.OrdinalIgnoreCase))
-			where !string.IsNullOrEmpty(x.Replace("-", string.Empty))
+		List<string> switches = (from x in args.Where(x => x.StartsWith(SingleKeyPrefix, StringComparison.OrdinalIgnoreCase))
+			where !string.IsNullOrEmpty(x.Replace(SingleKeyPrefix, string.Empty))
 			select x).ToList();
-		if (list.Contains("-install", StringComparer.OrdinalIgnoreCase))
+		if (switches.Contains("-install", StringComparer.OrdinalIgnoreCase))
 		{
 			ServiceInstaller.InstallService<ServiceEntity>(StartParameters.ServiceName, grantPermissions: false);
 		}
-		else if (list.Contains("-uninstall", StringComparer.OrdinalIgnoreCase))
+		else if (switches.Contains("-uninstall", StringComparer.OrdinalIgnoreCase))
 		{
 			ServiceInstaller.UninstallService<ServiceEntity>(StartParameters.ServiceName);
 		}

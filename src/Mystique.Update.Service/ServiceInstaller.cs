@@ -33,14 +33,7 @@ public static class ServiceInstaller
 		}
 		catch (System.Exception)
 		{
-			try
-			{
-				assemblyInstaller.Rollback(savedState);
-			}
-			catch (System.Exception)
-			{
-				throw;
-			}
+			assemblyInstaller.Rollback(savedState);
 			throw;
 		}
 	}
@@ -57,15 +50,8 @@ public static class ServiceInstaller
 			return;
 		}
 		StopService();
-		try
-		{
-			Hashtable savedState = new Hashtable();
-			assemblyInstaller.Uninstall(savedState);
-		}
-		catch (System.Exception)
-		{
-			throw;
-		}
+		Hashtable savedState = new Hashtable();
+		assemblyInstaller.Uninstall(savedState);
 	}
 
 	private static bool IsInstalled()
@@ -89,17 +75,10 @@ public static class ServiceInstaller
 			return;
 		}
 		using ServiceController serviceController = new ServiceController(ServiceName);
-		try
+		if (serviceController.Status != ServiceControllerStatus.Stopped)
 		{
-			if (serviceController.Status != ServiceControllerStatus.Stopped)
-			{
-				serviceController.Stop();
-				serviceController.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10.0));
-			}
-		}
-		catch (System.Exception)
-		{
-			throw;
+			serviceController.Stop();
+			serviceController.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10.0));
 		}
 	}
 

@@ -21,9 +21,9 @@ internal static class StartParameters
 
 	static StartParameters()
 	{
-		PipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile((string x) => !x.Equals("-pipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
+		PipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile(x => !x.Equals("-pipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
 			.FirstOrDefault();
-		ApplicationPipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile((string x) => !x.Equals("-applicationPipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
+		ApplicationPipeServerNameInternal = Environment.GetCommandLineArgs().SkipWhile(x => !x.Equals("-applicationPipeServerName", StringComparison.OrdinalIgnoreCase)).Skip(1)
 			.FirstOrDefault();
 		ServiceNameInternal = GetServiceName();
 	}
@@ -31,12 +31,12 @@ internal static class StartParameters
 	private static string GetServiceName()
 	{
 		string[] commandLineArgs = Environment.GetCommandLineArgs();
-		string text = commandLineArgs.SkipWhile((string x) => !x.Equals("-install", StringComparison.OrdinalIgnoreCase)).Skip(1)
+		string serviceName = commandLineArgs.SkipWhile(x => !x.Equals("-install", StringComparison.OrdinalIgnoreCase)).Skip(1)
 			.FirstOrDefault();
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(serviceName))
 		{
-			text = commandLineArgs.SkipWhile((string x) => !x.Equals("-uninstall", StringComparison.OrdinalIgnoreCase)).Skip(1).FirstOrDefault();
+			serviceName = commandLineArgs.SkipWhile(x => !x.Equals("-uninstall", StringComparison.OrdinalIgnoreCase)).Skip(1).FirstOrDefault();
 		}
-		return text;
+		return serviceName;
 	}
 }

@@ -87,11 +87,11 @@ internal class Updater
 		{
 			return;
 		}
-		int num = Convert.ToInt32((double)e.BytesReceived / (double)e.TotalBytesToReceive * 100.0);
-		if (oldPercentage != num)
+		int percentage = Convert.ToInt32((double)e.BytesReceived / e.TotalBytesToReceive * 100.0);
+		if (oldPercentage != percentage)
 		{
-			oldPercentage = num;
-			this.UpdateProgressChanged?.Invoke(this, new UpdateProgressChangedEventArgs(num));
+			oldPercentage = percentage;
+			this.UpdateProgressChanged?.Invoke(this, new UpdateProgressChangedEventArgs(percentage));
 		}
 	}
 }

@@ -12,9 +12,6 @@ internal class InstallUpdateCommand : ManagementCommand
 	internal override void Handle(RemoteCommand command)
 	{
 		InstallUpdateRemoteCommand installUpdateRemoteCommand = (InstallUpdateRemoteCommand)command;
-		string applicationName = installUpdateRemoteCommand.ApplicationName;
-		string currentVersion = installUpdateRemoteCommand.CurrentVersion;
-		System.Uri downloadUrl = installUpdateRemoteCommand.DownloadUrl;
-		Updater.Instance.InstallUpdate(applicationName, currentVersion, downloadUrl);
+		Updater.Instance.InstallUpdate(installUpdateRemoteCommand.ApplicationName, installUpdateRemoteCommand.CurrentVersion, installUpdateRemoteCommand.DownloadUrl);
 	}
 }
